@@ -69,8 +69,6 @@ namespace com.evvonia
             try
             {
                 XmlDocument listings = new XmlDocument();
-                // The XMLTV DOCTYPE names a DTD that is not fetched.
-                listings.XmlResolver = null;
                 using (WebClient client = new WebClient())
                 using (Stream stream = client.OpenRead(this.source))
                 {
