@@ -189,9 +189,11 @@ namespace com.evvonia
             {
                 // The stream must be closed before Save reopens the same file with
                 // FileMode.Create. An unreadable file is then overwritten with the current static
-                // values.
+                // values, and the caller is told as for a missing file, so it writes its defaults
+                // instead of applying the zero position and size.
                 iFile.Close();
                 Save();
+                throw new FileNotFoundException("EPG.config cannot be read", "EPG.config");
             }
             finally
             {

@@ -164,6 +164,16 @@ namespace com.evvonia
 			this.Hide();
 		}
 
+		protected override void OnClosing(CancelEventArgs e)
+		{
+			// Closing from the title bar does not pass through btnCancel_Click, so the live preview
+			// is undone here for every close but Save.
+			if (this.DialogResult != DialogResult.OK)
+				this.Owner.Opacity = Config.Opacity;
+
+			base.OnClosing(e);
+		}
+
 		private void trkOpacity_Scroll(object sender, EventArgs e)
 		{
 			// Live preview. Owner is the parent passed to ShowDialog.

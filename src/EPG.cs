@@ -80,10 +80,13 @@ namespace com.evvonia
 			// The state is read from the form before base.Dispose tears it down. It is saved on
 			// every call, including when disposing is false.
 			Config.Maximized = (this.WindowState == FormWindowState.Maximized);
-			Config.X = this.DesktopLocation.X;
-			Config.Y = this.DesktopLocation.Y;
-			Config.Width = this.Size.Width;
-			Config.Height = this.Size.Height;
+			// A minimized window reports an off-screen location and a tiny size, so its normal
+			// bounds are saved instead.
+			Rectangle bounds = (this.WindowState == FormWindowState.Minimized) ? this.RestoreBounds : this.DesktopBounds;
+			Config.X = bounds.X;
+			Config.Y = bounds.Y;
+			Config.Width = bounds.Width;
+			Config.Height = bounds.Height;
 			Config.Opacity = this.Opacity;
 			
 			Config.Save();

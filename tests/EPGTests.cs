@@ -121,23 +121,15 @@ namespace com.evvonia
             }
         }
 
-        [Fact]
-        public void LoadOfMissingConfigThrows()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("not a config")]
+        public void LoadOfMissingOrUnreadableConfigThrows(string contents)
         {
+            if (contents != null)
+                File.WriteAllText("EPG.config", contents);
+
             Assert.Throws<FileNotFoundException>(() => Config.Load());
-        }
-
-        [Fact]
-        public void LoadReplacesUnreadableConfigWithCurrentValues()
-        {
-            File.WriteAllText("EPG.config", "not a config");
-            Config.Opacity = 0.4;
-
-            Config.Load();
-            Config.Opacity = 0;
-            Config.Load();
-
-            Assert.Equal(0.4, Config.Opacity);
         }
     }
 }
