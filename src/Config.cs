@@ -167,7 +167,6 @@ namespace com.evvonia
         /// </summary>
         public static void Load()
         {
-            Config con = new Config();
             // When no file exists this throws FileNotFoundException before the try, so it reaches
             // the caller.
             Stream iFile = File.Open(@"EPG.config", FileMode.Open);
@@ -178,9 +177,9 @@ namespace com.evvonia
 
             try
             {
-                // The settings take effect through the deserialization constructor, not through
-                // this assignment.
-                con = (Config)formatter.Deserialize(iFile);
+                // The settings take effect through the deserialization constructor, so the object
+                // read is not kept.
+                formatter.Deserialize(iFile);
             }
             catch(TargetInvocationException)
             {
