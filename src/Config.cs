@@ -186,12 +186,8 @@ namespace com.evvonia
             }
             catch (SerializationException)
             {
-                // The stream must be closed before Save reopens the same file with
-                // FileMode.Create. An unreadable file is then overwritten with the current static
-                // values, and the caller is told as for a missing file, so it writes its defaults
-                // instead of applying the zero position and size.
-                iFile.Close();
-                Save();
+                // The caller is told as for a missing file, so it writes its defaults over the
+                // unreadable file instead of applying the zero position and size.
                 throw new FileNotFoundException("EPG.config cannot be read", "EPG.config");
             }
             finally
